@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the shared bottom-edge flag true while a Player-tagged collider overlaps. Any true edge
+/// flag blocks parking.
+/// </summary>
+public class Parking_Buttom : MonoBehaviour {
+
+		/*--------------------perfect Zone Code-----------*/
+		public  void OnTriggerEnter(Collider ParkingArea)
+		{
+			if (ParkingArea.gameObject.tag == "Player") {
+
+            ParkingTrigger.Isouter_ButtomCollider = true;
+			}
+		}
+
+		public  void OnTriggerExit(Collider ParkingArea)
+		{
+			if (ParkingArea.gameObject.tag == "Player") {
+
+            ParkingTrigger.Isouter_ButtomCollider = false;
+			}
+		}
+		/*------------------------------------------------------------*/
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the shared left-edge flag true while a Player-tagged collider overlaps. Any true edge flag
+/// blocks parking.
+/// </summary>
+public class Parking_Left : MonoBehaviour {
+
+		/*--------------------perfect Zone Code-----------*/
+		public  void OnTriggerEnter(Collider ParkingArea)
+		{
+			if (ParkingArea.gameObject.tag == "Player") {
+
+            ParkingTrigger.Isouter_LeftCollider = true;
+			}
+		}
+
+		public  void OnTriggerExit(Collider ParkingArea)
+		{
+			if (ParkingArea.gameObject.tag == "Player") {
+
+            ParkingTrigger.Isouter_LeftCollider = false;
+			}
+		}
+		/*------------------------------------------------------------*/
+	}

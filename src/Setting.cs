@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class Setting : MonoBehaviour
+{
+	[SerializeField]
+	private Slider sfx;
+	[SerializeField]
+	private Slider music;
+
+	public void Start() {
+		music.value = PlayerPrefs.GetFloat("VolumeLevel");
+		sfx.value = PlayerPrefs.GetFloat("Sfx");
+	}
+
+	// Update is called once per frame
+	void Update () {
+	}
+	
+    /// <summary>
+		/// Sfxs the handler.
+		/// </summary>
+	public void sfxHandler(){		
+		AudioListener.volume = sfx.value;
+		PlayerPrefs.SetFloat("Sfx",sfx.value);		
+	}
+
+	public void musicHandler(){
+		AudioListener.volume = music.value;
+	}
+	
+}
