@@ -31,7 +31,7 @@ public class timer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (GamePlay.GameStart) {
-			if (timeupfunction.timeType == GamePlay.CountDownType.CountDown) {
+			if (timeupfunction.timeType == GamePlay.TimeType.timeIncrease) {
                 timeLeft += Time.deltaTime;
 			} else {
                 timeLeft -= Time.deltaTime;
