@@ -55,13 +55,14 @@ public static class Commands
                 car.transform.rotation = Quaternion.Euler(0, Number(w[3]), 0);
                 car.GetComponent<Rigidbody>().velocity = car.transform.forward * (w.Length > 4 ? Number(w[4]) : 0);
                 break;
+            case "slide": GameObject.Find(w[1]).GetComponent<Slider>().value = Number(w[2]); break;
             case "wait": Wait(Number(w[1])); break;
             case "show": Show(); break;
             case "prefs":
                 foreach (var pref in Engine.prefs.OrderBy(p => p.Key)) Console.WriteLine(pref.Key + " = " + pref.Value);
                 break;
             case "quit": Engine.quit = true; break;
-            default: Console.WriteLine("Commands: click Type.method [arg], key Escape, swipe x0 x1, drive x z heading [speed], wait seconds, show, prefs, quit"); break;
+            default: Console.WriteLine("Commands: click Type.method [arg], key Escape, swipe x0 x1, slide name value, drive x z heading [speed], wait seconds, show, prefs, quit"); break;
         }
     }
 

@@ -242,8 +242,8 @@ public static class Scenes
         MakeButton("Pause", ui[3]);
         MakeButton("Fire", ui[3]);
         play.tut = new[] { Add<Image>("Tutorial1", ui[5]).gameObject, Add<Image>("Tutorial2", ui[5]).gameObject };
-        play.tut[0].GetComponent<Image>().overrideSprite = new Sprite("tutorial_buttons");
-        play.tut[1].GetComponent<Image>().overrideSprite = new Sprite("tutorial_steering");
+        play.tut[0].GetComponent<Image>().overrideSprite = new Sprite("tutorial1");
+        play.tut[1].GetComponent<Image>().overrideSprite = new Sprite("tutorial2");
         MakeButton("getMoreLife", ui[6]);
         MakeButton("cancelMoreLife", ui[6]);
         MakeButton("getMoreTime", ui[7]);

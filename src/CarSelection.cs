@@ -64,7 +64,7 @@ public class CarSelection : MonoBehaviour
 
     void Update()
     {
-
+        changeStat();
     }
 
     void saveGameData()

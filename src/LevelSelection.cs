@@ -84,10 +84,12 @@ public class LevelSelection : MonoBehaviour {
     void levelBttn(int level = 0){
         for(int i=0;i<btnContainer.gameObject.transform.childCount;i++)
         {
+            btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(false);
         }
 
         for (int i = LevelNumber; i < LevelNumber+ 10; i++)
         {
+            btnContainer.gameObject.transform.GetChild(i).gameObject.SetActive(true);
         }
     }
 
