@@ -108,7 +108,7 @@ public class GamePlay : MonoBehaviour
                 }
                 RandomAd.AdLoaded = false;
 
-                if (!UI[3].activeSelf)
+                if (!UI[0].activeSelf)
                 {
                     Pause();
                 }
