@@ -105,7 +105,7 @@ public static class Commands
             foreach (GameObject g in Engine.objects.Where(g => g != panel && g.activeInHierarchy && Within(g.transform, panel.transform)))
             {
                 string parts = (g.GetComponent<Text>() is Text t ? " \"" + t.text + "\"" : "")
-                    + (g.GetComponent<Image>() is Image i && (i.overrideSprite || !i.enabled) ? " " + (i.enabled ? i.overrideSprite.name : "hidden") : "")
+                    + (g.GetComponent<Image>() is Image i ? Describe(i) : "")
                     + (g.GetComponent<Button>() is Button b ? (b.interactable ? " on" : " off") : "")
                     + (g.GetComponent<Slider>() is Slider s ? " " + s.value.ToString("0.##", CultureInfo.InvariantCulture) : "");
                 if (parts != "") Console.WriteLine("    " + g.name + ":" + parts);
@@ -113,9 +113,17 @@ public static class Commands
         }
         if (Camera.main) Console.WriteLine("  camera at " + Camera.main.transform.position);
         foreach (GameObject car in GameObject.FindGameObjectsWithTag("Player"))
-            Console.WriteLine("  car at " + car.transform.position + " heading " + Math.Round(car.transform.eulerAngles.y) + ", speed " + car.GetComponent<Rigidbody>().velocity.magnitude);
+            Console.WriteLine("  car at " + car.transform.position + " heading " + Math.Round(car.transform.eulerAngles.y) + ", speed " + car.GetComponent<Rigidbody>().velocity.magnitude + ", P " + GamePlay.ParkingAreaLeft);
         foreach (EnemyHealth bay in Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<EnemyHealth>()).Where(b => b))
             Console.WriteLine("  bay at " + bay.transform.position + ", colour " + bay.transform.GetChild(0).GetComponent<Renderer>().material.color);
+    }
+
+    static string Describe(Image image)
+    {
+        if (!image.enabled) return " hidden";
+        float width = image.rectTransform.sizeDelta.x;
+        return (image.overrideSprite ? " " + image.overrideSprite.name : "") + (image.color.a < 1 ? " dim" : "")
+            + (width != 0 ? " width " + width.ToString("0", CultureInfo.InvariantCulture) : "");
     }
 
     static bool OnScreen(GameObject panel)

@@ -110,6 +110,7 @@ public static class Scenes
         cars.car = Sprites("car", 3);
         cars.car_ = Add<Image>("Car", vehicles);
         cars.lockIcon = new[] { Add<Image>("Lock", vehicles) };
+        cars.lockIcon[0].overrideSprite = new Sprite("lock");
         cars.buy = MakeButton("Buy", vehicles);
         cars.BuyText = new[] { Label("BuyText", cars.buy.gameObject, "BUY").gameObject };
         cars.CostText = new[] { Label("CostText", Make("Cost", vehicles)).gameObject };
@@ -207,7 +208,7 @@ public static class Scenes
         ui[7] = Panel("MoreTime", canvas, false);
         ui[8] = Panel("MiniMapPanel", canvas, false);
 
-        GameObject root = Make("GamePlay");
+        GameObject root = Make("GamePlay", null, 0, -20);
         GamePlay play = root.AddComponent<GamePlay>();
         root.AddComponent<TrollyManagement>();
         root.AddComponent<soundControll>();
