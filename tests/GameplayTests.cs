@@ -26,6 +26,7 @@ public class GameplayTests : Game
         Assert.False(Bay(play, 0).activeSelf);
         Assert.Equal(new Vector3(20, 0, 0), Bay(play, 0).transform.position);
         Assert.Equal(5, Bay(play, 0).GetComponent<EnemyHealth>().gun.GetComponent<WeaponLauncher>().FireRate);
+        Assert.Same(Bay(play, 0).transform, Bay(play, 0).GetComponent<EnemyHealth>().gun.transform.parent);
         Assert.Equal(77, timer.timeLeft);
         Assert.Equal(new[] { "2", "1", "GO!" }, new[] { "wait 1.3", "wait 1", "wait 1" }.Select(w => { Play(w); return Text("Count"); }));
         Play("wait 1.5");
