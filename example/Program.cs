@@ -8,6 +8,10 @@ public static class Program
     {
         Commands.Start();
         string line;
-        while (!Engine.quit && (line = Console.ReadLine()) != null) Commands.Run(line);
+        while (!Engine.quit && (line = Console.ReadLine()) != null)
+        {
+            try { Commands.Run(line); }
+            catch (Exception e) { Console.WriteLine("Can't do \"" + line + "\": " + e.Message); }
+        }
     }
 }
