@@ -152,7 +152,6 @@ public static class Scenes
         WeaponLauncher launcher = Add<WeaponLauncher>(name, parent);
         launcher.Missile = missile;
         launcher.FireRate = fireRate;
-        launcher.gameObject.AddComponent<WeaponController>().WeaponLists = new[] { launcher };
         return launcher;
     }
 
@@ -169,7 +168,9 @@ public static class Scenes
         Box("Left", bay, -2.2f, 0, 0.2f, 8).gameObject.AddComponent<Parking_Left>();
         Box("Right", bay, 2.2f, 0, 0.2f, 8).gameObject.AddComponent<Parking_Right>();
         Box("ParkedoutTopTrigger", bay, 0, 3.2f, 3, 0.5f);
-        health.gun = Launcher("Gun", bay, missile, 5).gameObject;
+        WeaponLauncher gun = Launcher("Gun", bay, missile, 5);
+        gun.gameObject.AddComponent<WeaponController>().WeaponLists = new[] { gun };
+        health.gun = gun.gameObject;
         health.gun.transform.localPosition = new Vector3(4, 1, 4);
         health.gun.AddComponent<AILook>().TargetTag = new[] { "Player" };
         return Engine.Prefab(bay);

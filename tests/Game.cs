@@ -31,8 +31,10 @@ public class Game
         Commands.Start();
         if (level > 10) Play("click LevelSelection.right_bttn");
         Play("click LevelSelection.levelLoad " + level + "_Level", "wait 8");
-        return (GamePlay)UnityEngine.Object.FindObjectOfType(typeof(GamePlay));
+        return Gameplay;
     }
+
+    protected static GamePlay Gameplay { get { return (GamePlay)UnityEngine.Object.FindObjectOfType(typeof(GamePlay)); } }
 
     protected static void NoAds()
     {

@@ -20,7 +20,7 @@ public class GameplayTests : Game
     {
         Commands.Start();
         Play("click LevelSelection.levelLoad 1_Level", "wait 3.2");
-        GamePlay play = (GamePlay)Object.FindObjectOfType(typeof(GamePlay));
+        GamePlay play = Gameplay;
         Assert.Equal(Vector3.zero, Car.transform.position);
         Assert.True(GameObject.Find("Props1(Clone)"));
         Assert.False(Bay(play, 0).activeSelf);
@@ -191,9 +191,9 @@ public class GameplayTests : Game
     {
         Level(1);
         Play("click GamePlay.Next", "wait 5");
-        Assert.Equal(2, ((GamePlay)Object.FindObjectOfType(typeof(GamePlay))).currentlevel);
+        Assert.Equal(2, Gameplay.currentlevel);
         Play("click GamePlay.Retry", "wait 5");
-        Assert.Equal(2, ((GamePlay)Object.FindObjectOfType(typeof(GamePlay))).currentlevel);
+        Assert.Equal(2, Gameplay.currentlevel);
         Play("click GamePlay.Level", "wait 1");
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.True(GameObject.Find("LevelSelection").GetComponent<Animator>().GetInteger("throw") == 1);
