@@ -66,7 +66,7 @@ public static class Commands
         }
     }
 
-    // A button press: calls the public method on the active component of that type.
+    // A button press: calls the public method on the active component of that type; a button that isn't interactable isn't pressed.
     static void Click(string[] target, string[] args)
     {
         Type type = typeof(GamePlay).Assembly.GetType(target[0]);
@@ -83,7 +83,12 @@ public static class Commands
         {
             Type p = parameters[i].ParameterType;
             string arg = i < args.Length ? args[i] : null;
-            if (p == typeof(BaseEventData)) values[i] = new BaseEventData { selectedObject = arg == null ? null : GameObject.Find(arg) };
+            if (p == typeof(BaseEventData))
+            {
+                GameObject pressed = arg == null ? null : GameObject.Find(arg);
+                if (pressed && pressed.GetComponent<Button>() is Button button && !button.interactable) return;
+                values[i] = new BaseEventData { selectedObject = pressed };
+            }
             else if (arg == null) values[i] = parameters[i].DefaultValue;
             else if (p == typeof(GameObject[])) values[i] = arg.Split(',').Select(GameObject.Find).ToArray();
             else values[i] = Convert.ChangeType(arg, p, CultureInfo.InvariantCulture);

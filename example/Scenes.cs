@@ -15,6 +15,7 @@ public static class Scenes
     {
         Engine.scenes["Splash"] = SplashScene;
         Engine.scenes["MainMenu"] = MainMenuScene;
+        Engine.scenes["LevelSelection"] = MainMenuScene;
         Engine.scenes["Level1"] = Level1Scene;
     }
 

@@ -64,6 +64,7 @@ public class CarSelection : MonoBehaviour
 
     void Update()
     {
+        TotalCoin.text = (PlayerPrefs.GetInt("Coin") + (string.Empty));
         changeStat();
     }
 
@@ -141,6 +142,7 @@ public class CarSelection : MonoBehaviour
 
     public void Buy_bttn()
     {
+        totalCoins = PlayerPrefs.GetInt("Coin");
         if (totalCoins >= price[carNumber])
         {
             int coins = totalCoins - price[carNumber];

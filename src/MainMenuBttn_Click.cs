@@ -127,6 +127,7 @@ public class MainMenuBttn_Click : MonoBehaviour
     {      		
 
         PlayerPrefs.DeleteAll();
+        Start();
 		TotalScore = PlayerPrefs.GetInt("TotalScore");
 		carSelection.ResetGame ();
 		levelselection.ResetGame ();
@@ -137,8 +138,6 @@ public class MainMenuBttn_Click : MonoBehaviour
 
         Setting _setting = (Setting)FindObjectOfType(typeof(Setting));
         _setting.Start();
-
-        Start();
 
 	}
     
@@ -195,6 +194,7 @@ public class MainMenuBttn_Click : MonoBehaviour
     {
         StartCoroutine(panelSwap(_vehicleSlection[0].GetComponent<Animator>(), 2, 0f));
         StartCoroutine(panelSwap(_levelSelection[0].GetComponent<Animator>(), 1, 1f));
+        levelselection.ResetGame();
         _nextPanelTime = 2+Time.time;
     }
     

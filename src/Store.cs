@@ -64,6 +64,7 @@ public class Store : MonoBehaviour {
 
 	public void getData () {
 		
+		Start ();
 		currentPlayer = CarSelection.carNumber;
 
 		Debug.Log (currentPlayer + " currentPlayer");

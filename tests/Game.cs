@@ -25,10 +25,13 @@ public class Game
         return output.ToString();
     }
 
-    // Chooses the level on the level selection screen and waits out the countdown.
+    // Saves the progress that opens the level, as a finished game would have, chooses it on the level selection
+    // screen and waits out the countdown.
     protected static GamePlay Level(int level)
     {
         Commands.Start();
+        PlayerPrefs.SetInt("Car1Level", level - 1);
+        Play("click MainMenuBttn_Click.vehiclePlay", "click MainMenuBttn_Click.setMenuNumber 2");
         if (level > 10) Play("click LevelSelection.right_bttn");
         Play("click LevelSelection.levelLoad " + level + "_Level", "wait 8");
         return Gameplay;

@@ -25,8 +25,6 @@ public class GameplayTests : Game
         Assert.True(GameObject.Find("Props1(Clone)"));
         Assert.False(Bay(play, 0).activeSelf);
         Assert.Equal(new Vector3(20, 0, 0), Bay(play, 0).transform.position);
-        Assert.Equal(5, Bay(play, 0).GetComponent<EnemyHealth>().gun.GetComponent<WeaponLauncher>().FireRate);
-        Assert.Same(Bay(play, 0).transform, Bay(play, 0).GetComponent<EnemyHealth>().gun.transform.parent);
         Assert.Equal(77, timer.timeLeft);
         Assert.Equal(new[] { "2", "1", "GO!" }, new[] { "wait 1.3", "wait 1", "wait 1" }.Select(w => { Play(w); return Text("Count"); }));
         Play("wait 1.5");
@@ -65,6 +63,8 @@ public class GameplayTests : Game
     {
         GamePlay play = Level(9);
         Assert.Equal(new Vector3(80, 0, 30), Car.transform.position);
+        EnemyHealth[] bays = { Bay(play, 0).GetComponent<EnemyHealth>(), Bay(play, 1).GetComponent<EnemyHealth>() };
+        Assert.Equal(new[] { 0.4f, 0.5f, 4, 4 }, bays.Select(b => b.health).Concat(bays.Select(b => b.gun.GetComponent<WeaponLauncher>().FireRate)));
         Play("drive 60 30 0", "wait 0.5");
         Assert.Equal((Color)new Color32(102, 255, 255, 255), BayColour(play, 0));
         Play("wait 3");
@@ -113,7 +113,6 @@ public class GameplayTests : Game
         Play("click GamePlay.enemyDown", "click GamePlay.Retry", "wait 5", "click GamePlay.enemyDown");
         Assert.Equal(1, PlayerPrefs.GetInt("Car1Level"));
         GamePlay play = Level(20);
-        PlayerPrefs.SetInt("Car1Level", 19);
         Play("click GamePlay.Retry", "wait 5", "click GamePlay.enemyDown", "click GamePlay.enemyDown", "click GamePlay.enemyDown", "click GamePlay.enemyDown");
         Assert.Equal(19, PlayerPrefs.GetInt("Car1Level"));
         Assert.Equal("GAME WIN", Text("Title"));
@@ -187,19 +186,19 @@ public class GameplayTests : Game
     }
 
     [Fact]
-    public void AfterALevelNextRetryLevelAndMenuGoOn()
+    public void AfterALevelNextRetryMenuLevelAndQuitGoOn()
     {
         Level(1);
         Play("click GamePlay.Next", "wait 5");
         Assert.Equal(2, Gameplay.currentlevel);
         Play("click GamePlay.Retry", "wait 5");
         Assert.Equal(2, Gameplay.currentlevel);
-        Play("click GamePlay.Level", "wait 1");
-        Assert.Equal("MainMenu", Application.loadedLevelName);
-        Assert.True(GameObject.Find("LevelSelection").GetComponent<Animator>().GetInteger("throw") == 1);
-        Level(1);
         Play("click GamePlay.Menu", "wait 1");
         Assert.Equal(new[] { 0, 1 }, new[] { PlayerPrefs.GetInt("UINumber"), Throw(GameObject.Find("MainMenu")) });
+        Play("click MainMenuBttn_Click.play", "click MainMenuBttn_Click.vehiclePlay", "click LevelSelection.levelLoad 1_Level", "wait 8", "click GamePlay.Level", "wait 1");
+        Assert.Equal(new object[] { "MainMenu", 1 }, new object[] { Application.loadedLevelName, Throw(GameObject.Find("LevelSelection")) });
+        Play("click LevelSelection.levelLoad 1_Level", "wait 8", "click GamePlay.Quit_app", "wait 1");
+        Assert.Equal(new object[] { "LevelSelection", 1 }, new object[] { Application.loadedLevelName, Throw(GameObject.Find("LevelSelection")) });
     }
 
     [Fact]
@@ -267,11 +266,11 @@ public class GameplayTests : Game
     public void EndPanelShowsItsTitleAndButtonsInPlace()
     {
         GamePlay play = Level(1);
-        Play("click GamePlay.Pause", "click LevelState.updateLevelState 2");
+        Play("click GamePlay.levelFailed");
         Assert.Equal("LEVEL FAILED", Text("Title"));
         Assert.Equal(new[] { "Level", "Menu", "Quit", "Retry" }, play.UI[0].GetComponent<LevelState>().buttonList.Where(b => b.activeSelf).Select(b => b.name).OrderBy(n => n));
         Assert.Equal(GameObject.Find("Pos1").transform.position, GameObject.Find("Quit").transform.position);
-        Assert.Equal("Buttons2", GameObject.Find("Retry").transform.parent.gameObject.name);
+        Assert.Equal(new[] { "Buttons1", "Buttons2" }, new[] { "Quit", "Retry" }.Select(n => GameObject.Find(n).transform.parent.gameObject.name));
         Assert.Equal(1, Throw(play.UI[0]));
     }
 

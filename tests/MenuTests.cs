@@ -103,14 +103,16 @@ public class MenuTests : Game
         Commands.Start();
         PlayerPrefs.SetInt("Coin", 900);
         PlayerPrefs.SetInt("car", 2);
-        PlayerPrefs.SetInt("LevelCompleted", 5);
+        PlayerPrefs.SetInt("Car2Level", 5);
         PlayerPrefs.SetFloat("Sfx", 0.1f);
+        Application.LoadLevel("MainMenu");
+        Play("wait 0.2");
+        Assert.Equal(new object[] { "900", 0.1f, true }, new object[] { Text("Coins"), Find<Slider>("Sfx").value, Find<Button>("2_Level").interactable });
         Play("click MainMenuBttn_Click.resetGame");
         Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
         Assert.Equal(new object[] { 0.5f, 0.5f, 1, "True" }, new[] { "Sfx", "VolumeLevel", "car", "_isLoginOnce" }.Select(k => Engine.prefs[k]));
-        Assert.Equal("0", Text("Coins"));
-        Assert.Equal(0.5f, Find<Slider>("Sfx").value);
-        Assert.False(Find<Button>("2_Level").interactable);
+        Assert.Equal(new object[] { "0", 0.5f, false }, new object[] { Text("Coins"), Find<Slider>("Sfx").value, Find<Button>("2_Level").interactable });
+        Assert.False(Find<Image>("Lock").enabled || GameObject.Find("Buy"));
     }
 
     [Fact]
@@ -173,6 +175,18 @@ public class MenuTests : Game
     }
 
     [Fact]
+    public void CarScreenAndStoreShowAndSpendTheSameSavedCoins()
+    {
+        Commands.Start();
+        PlayerPrefs.SetInt("Coin", 6000);
+        Application.LoadLevel("MainMenu");
+        Play("wait 0.2", "click Store.getData", "click Store.Mall buy_1", "wait 0.1");
+        Assert.Equal("5000", Text("Coins"));
+        Play("click CarSelection.right_bttn", "click CarSelection.Buy_bttn", "click Store.getData", "click Store.Mall buy_1");
+        Assert.Equal(new object[] { 1, 0, "0" }, new object[] { PlayerPrefs.GetInt("car2"), PlayerPrefs.GetInt("Coin"), Text("StoreCoins") });
+    }
+
+    [Fact]
     public void DriveChoosesOnlyAnUnlockedCar()
     {
         Commands.Start();
@@ -206,26 +220,29 @@ public class MenuTests : Game
     public void LaterUpgradeIsFreeOnlyOnceTheItemBeforeIsAboveLevelFour()
     {
         Commands.Start();
+        PlayerPrefs.SetInt("Coin", 5000);
         Play("click Store.getData", "click Store.Mall shopeItem_2", "click Store.Mall buy_1");
         Assert.Equal(0, PlayerPrefs.GetInt("1_shope_1_2"));
         PlayerPrefs.SetInt("1_shope_1_1", 5);
         Play("click Store.Mall shopeItem_2", "click Store.Mall buy_1");
         Assert.Equal(2, PlayerPrefs.GetInt("1_shope_1_2"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(5000, PlayerPrefs.GetInt("Coin"));
     }
 
     [Fact]
-    public void LevelButtonsAreNumberedAndOpenUpToTheChosenCarsProgress()
+    public void LevelButtonsAreNumberedOpenUpToTheChosenCarsProgressAndALockedOneIsNotPressed()
     {
         Commands.Start();
         PlayerPrefs.SetInt("Car1Level", 3);
         PlayerPrefs.SetInt("Car2Level", 6);
+        PlayerPrefs.SetInt("car2", 1);
         Application.LoadLevel("MainMenu");
         Play("wait 0.2");
         Assert.Equal("4", GameObject.Find("4_Level").transform.GetChild(0).GetComponent<Text>().text);
         Assert.Equal(new[] { true, false }, new[] { Find<Button>("4_Level").interactable, Find<Button>("5_Level").interactable });
-        PlayerPrefs.SetInt("car", 2);
-        Play("click LevelSelection.ResetGame");
+        Play("click LevelSelection.levelLoad 5_Level");
+        Assert.Equal(0, PlayerPrefs.GetInt("CurrentLevel"));
+        Play("click CarSelection.busselection 2", "click CarSelection.Drive_bttn", "click MainMenuBttn_Click.vehiclePlay");
         Assert.Equal(new[] { true, false }, new[] { Find<Button>("7_Level").interactable, Find<Button>("8_Level").interactable });
         PlayerPrefs.SetInt("car", 0);
         PlayerPrefs.SetInt("LevelCompleted", 1);
@@ -254,7 +271,8 @@ public class MenuTests : Game
     public void ChoosingALevelShowsTheLoadingPanelAndLoadsIt()
     {
         Commands.Start();
-        Play("click LevelSelection.levelLoad 3_Level", "wait 1.5");
+        PlayerPrefs.SetInt("Car1Level", 2);
+        Play("click MainMenuBttn_Click.vehiclePlay", "click LevelSelection.levelLoad 3_Level", "wait 1.5");
         Assert.Equal(3, PlayerPrefs.GetInt("CurrentLevel"));
         Assert.Equal(1, Throw(Menu._loadingScreen[0]));
         Play("wait 1.4");
