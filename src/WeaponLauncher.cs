@@ -9,7 +9,7 @@ public class WeaponLauncher : MonoBehaviour {
 
 	// Instantiates the missile at the launcher, at most once every FireRate seconds.
 	public void Shoot () {
-		if (Time.time >= nextFireTime && Missile) {
+		if (Time.time >= nextFireTime) {
 			nextFireTime = Time.time + FireRate;
 			Instantiate (Missile, transform.position, transform.rotation);
 		}
