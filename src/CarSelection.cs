@@ -64,7 +64,6 @@ public class CarSelection : MonoBehaviour
 
     void Update()
     {
-        TotalCoin.text = (PlayerPrefs.GetInt("Coin") + (string.Empty));
         changeStat();
     }
 

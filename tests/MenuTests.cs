@@ -163,8 +163,7 @@ public class MenuTests : Game
     {
         Commands.Start();
         PlayerPrefs.SetInt("Coin", 6000);
-        Application.LoadLevel("MainMenu");
-        Play("wait 0.2", "click CarSelection.right_bttn", "click CarSelection.right_bttn", "click CarSelection.Buy_bttn");
+        Play("click CarSelection.right_bttn", "click CarSelection.right_bttn", "click CarSelection.Buy_bttn");
         Assert.True(GameObject.Find("StorePanel"));
         Assert.Equal(0, PlayerPrefs.GetInt("car3"));
         Play("click CarSelection.left_bttn", "click CarSelection.Buy_bttn");
@@ -179,8 +178,7 @@ public class MenuTests : Game
     {
         Commands.Start();
         PlayerPrefs.SetInt("Coin", 6000);
-        Application.LoadLevel("MainMenu");
-        Play("wait 0.2", "click Store.getData", "click Store.Mall buy_1", "wait 0.1");
+        Play("click Store.getData", "click Store.Mall buy_1", "click MainMenuBttn_Click.garage 1");
         Assert.Equal("5000", Text("Coins"));
         Play("click CarSelection.right_bttn", "click CarSelection.Buy_bttn", "click Store.getData", "click Store.Mall buy_1");
         Assert.Equal(new object[] { 1, 0, "0" }, new object[] { PlayerPrefs.GetInt("car2"), PlayerPrefs.GetInt("Coin"), Text("StoreCoins") });
@@ -203,8 +201,7 @@ public class MenuTests : Game
         Commands.Start();
         PlayerPrefs.SetInt("Coin", 1500);
         PlayerPrefs.SetInt("1_shope_2_1", 2);
-        Application.LoadLevel("MainMenu");
-        Play("wait 0.2", "click Store.getData");
+        Play("click Store.getData");
         Assert.Equal(new[] { "1000", "2000" }, new[] { Text("Price1"), Text("Price2") });
         Play("click Store.Mall shope_2");
         Assert.Equal(new[] { 0.5f, 1f }, new[] { Find<Image>("shope_1").color.a, Find<Image>("shope_2").color.a });
