@@ -139,9 +139,9 @@ public class Store : MonoBehaviour {
 
 			} else if (currentItem == 1) {
 
-				// Only item 1 costs coins. The price is taken at the current level, before the
-				// level is raised.
-				if (priceList [currentPlayer - 1] [(int)currentItemLevel [currentShope - 1].value - 1] <= totalCoins) {
+				// Only item 1 costs coins, and only below the slider's top level. The price is taken
+				// at the current level, before the level is raised.
+				if (currentItemLevel [currentShope - 1].value < currentItemLevel [currentShope - 1].maxValue && priceList [currentPlayer - 1] [(int)currentItemLevel [currentShope - 1].value - 1] <= totalCoins) {
 					totalCoins -= priceList [currentPlayer - 1] [(int)currentItemLevel [currentShope - 1].value - 1];
 
 					PlayerPrefs.SetInt ("Coin", totalCoins);
