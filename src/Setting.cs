@@ -26,6 +26,7 @@ public class Setting : MonoBehaviour
 
 	public void musicHandler(){
 		AudioListener.volume = music.value;
+		PlayerPrefs.SetFloat("VolumeLevel",music.value);
 	}
 	
 }
