@@ -134,6 +134,9 @@ public class MenuTests : Game
         Assert.Equal(0.2f, PlayerPrefs.GetFloat("Sfx"));
         Play("slide MusicVolume 0.7", "click Setting.musicHandler");
         Assert.Equal(0.7f, AudioListener.volume);
+        Application.LoadLevel("MainMenu");
+        Play("wait 0.2");
+        Assert.Equal(0.7f, Find<Slider>("MusicVolume").value);
     }
 
     [Fact]
@@ -224,6 +227,8 @@ public class MenuTests : Game
         Play("click Store.Mall shopeItem_2", "click Store.Mall buy_1");
         Assert.Equal(2, PlayerPrefs.GetInt("1_shope_1_2"));
         Assert.Equal(5000, PlayerPrefs.GetInt("Coin"));
+        Play("click Store.Mall shopeItem_1", "click Store.Mall buy_1");
+        Assert.Equal(new[] { 5, 5000 }, new[] { PlayerPrefs.GetInt("1_shope_1_1"), PlayerPrefs.GetInt("Coin") });
     }
 
     [Fact]
