@@ -62,6 +62,11 @@ public class MainMenuBttn_Click : MonoBehaviour
             }
                 
         }
+        else
+        {
+            AudioListener.pause = true;
+            soudnBttn.overrideSprite = soundBttnTexture[1];
+        }
         LoadUI();
 
 
