@@ -11,29 +11,29 @@ public class CarSelection : MonoBehaviour
 	private Vector3 newPosition = new Vector3 ();
 	public static string player_car;
 
-    private UnityEngine.UI.Button carButton1;
-    private UnityEngine.UI.Button carButton2;
-    private UnityEngine.UI.Button carButton3;
+    private Button carButton1;
+    private Button carButton2;
+    private Button carButton3;
 
     private int[] iconOnOff = new int[] { 0, 1, 1, 1 };
     private int[] price = new int[] { 0, 0, 5000, 10000 };
     public int[,] specsSize = new int[,] { { -50, -60, -80, -60 }, { -40, -50, -70, -30 }, { -35, -30, -50, -10 } };
     public static int carNumber;
     private int totalCoins;
-    public UnityEngine.UI.Text TotalCoin;
-    public UnityEngine.UI.Text insufficient;
-    public UnityEngine.UI.Image[] lockIcon;
-    public UnityEngine.Sprite[] performanceSprite;
-    public UnityEngine.UI.Image performanceImage;
-    public UnityEngine.UI.Button buy;
-    public UnityEngine.UI.Button garage;
-    public UnityEngine.GameObject[] CostText;
-    public UnityEngine.GameObject[] BuyText;
-    public UnityEngine.GameObject[] players;
-    public UnityEngine.Sprite[] car;
-    public UnityEngine.UI.Image car_;
+    public Text TotalCoin;
+    public Text insufficient;
+    public Image[] lockIcon;
+    public Sprite[] performanceSprite;
+    public Image performanceImage;
+    public Button buy;
+    public Button garage;
+    public GameObject[] CostText;
+    public GameObject[] BuyText;
+    public GameObject[] players;
+    public Sprite[] car;
+    public Image car_;
 
-    public UnityEngine.GameObject storePanel;
+    public GameObject storePanel;
 
     public void ResetGame()
     {
@@ -49,8 +49,8 @@ public class CarSelection : MonoBehaviour
         totalCoins = PlayerPrefs.GetInt("Coin");
         saveGameData();
         TotalCoin.text = (totalCoins + (string.Empty));
-        carButton1 = GameObject.Find("Prev").GetComponent<UnityEngine.UI.Button>();
-        carButton2 = GameObject.Find("Next").GetComponent<UnityEngine.UI.Button>();
+        carButton1 = GameObject.Find("Prev").GetComponent<Button>();
+        carButton2 = GameObject.Find("Next").GetComponent<Button>();
         carNumber = 1;
         checkLockIcon();
         if (PlayerPrefs.GetInt("soundOnOff") == 0)
