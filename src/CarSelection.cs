@@ -48,7 +48,7 @@ public class CarSelection : MonoBehaviour
     {
         totalCoins = PlayerPrefs.GetInt("Coin");
         saveGameData();
-        TotalCoin.text = (totalCoins + (string.Empty));
+        TotalCoin.text = totalCoins.ToString();
         carButton1 = GameObject.Find("Prev").GetComponent<Button>();
         carButton2 = GameObject.Find("Next").GetComponent<Button>();
         carNumber = 1;
@@ -160,7 +160,7 @@ public class CarSelection : MonoBehaviour
                 PlayerPrefs.SetInt("car3", 1);
             }
             checkLockIcon();
-            TotalCoin.text = (coins + (string.Empty));
+            TotalCoin.text = coins.ToString();
         }
         else
         {
@@ -215,7 +215,7 @@ public class CarSelection : MonoBehaviour
         else
         {
             CostText[0].transform.parent.transform.gameObject.SetActive(true);
-            CostText[0].GetComponent<Text>().text = (price[carNumber] + (string.Empty));
+            CostText[0].GetComponent<Text>().text = price[carNumber].ToString();
             lockIcon[0].enabled = true;
             buy.interactable = true;
             BuyText[0].transform.parent.transform.gameObject.SetActive(true);

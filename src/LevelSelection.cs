@@ -68,7 +68,7 @@ public class LevelSelection : MonoBehaviour {
             else{
                 j++;
             }
-            btnContainer.gameObject.transform.GetChild(i).transform.GetChild(0).GetComponent<Text>().text = string.Empty + (i + 1);
+            btnContainer.gameObject.transform.GetChild(i).transform.GetChild(0).GetComponent<Text>().text = (i + 1).ToString();
 
         }  
 

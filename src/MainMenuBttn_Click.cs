@@ -227,7 +227,7 @@ public class MainMenuBttn_Click : MonoBehaviour
         }
         else
         {           
-            carSelection.TotalCoin.text = (PlayerPrefs.GetInt("Coin") + (string.Empty));
+            carSelection.TotalCoin.text = PlayerPrefs.GetInt("Coin").ToString();
             StartCoroutine(panelSwap(_garage[0].GetComponent<Animator>(), 2, 0f));
             StartCoroutine(panelSwap(_vehicleSlection[0].GetComponent<Animator>(), 1, 1f));
         }

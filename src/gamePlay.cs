@@ -145,9 +145,9 @@ public class GamePlay : MonoBehaviour
         int uicheck = PlayerPrefs.GetInt("UIcheck");
         totalParking = parkingArea.Length - 1;
         ParkingAreaLeft = totalParking;
-        UI[2].transform.GetChild(0).GetComponent<Text>().text = 2 + string.Empty;
+        UI[2].transform.GetChild(0).GetComponent<Text>().text = "2";
         yield return new WaitForSeconds(1f);
-        UI[2].transform.GetChild(0).GetComponent<Text>().text = 1 + string.Empty;
+        UI[2].transform.GetChild(0).GetComponent<Text>().text = "1";
         yield return new WaitForSeconds(1f);
         UI[2].transform.GetChild(0).GetComponent<Text>().text = "GO!";
         yield return new WaitForSeconds(1f);
@@ -181,9 +181,9 @@ public class GamePlay : MonoBehaviour
 
     public void updateStatus()
     {
-        Coin_txt.text = PlayerPrefs.GetInt("Coin") + string.Empty;
+        Coin_txt.text = PlayerPrefs.GetInt("Coin").ToString();
         life = Mathf.Clamp(life, 0, 100);
-        PText.text = string.Empty + life + " %";
+        PText.text = life + " %";
         parking_txt.text = "P : " + ParkingAreaLeft;
         healthSlider.GetComponent<Slider>().value = life;
     }

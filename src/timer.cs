@@ -59,7 +59,7 @@ public class timer : MonoBehaviour {
 			}
 			// Shows whole seconds only, so 12.7 displays as "12".
 			timedis =  Mathf.Floor (timeLeft) .ToString ();
-			Timer.text = string.Empty + timedis;
+			Timer.text = timedis;
 			Timer.horizontalOverflow = HorizontalWrapMode.Overflow;
 		}
 	}
