@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections;
 
 public class MainMenuBttn_Click : MonoBehaviour
@@ -36,7 +35,7 @@ public class MainMenuBttn_Click : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1f;
-        string _isLoginOnce = PlayerPrefs.GetString("_isLoginOnce",(String)"");        
+        string _isLoginOnce = PlayerPrefs.GetString("_isLoginOnce","");        
         if (_isLoginOnce!="True")
         {
             

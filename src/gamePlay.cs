@@ -283,7 +283,7 @@ public class GamePlay : MonoBehaviour
         }
         currentlevel = PlayerPrefs.GetInt("CurrentLevel");
         GameObject levelPropsObj = Instantiate(levelProps[trollyData.propsPosition[trollyData.levelToLoad[currentlevel - 1]-1][0]], levelPropsPostion.transform.position, levelPropsPostion.transform.rotation);
-        PlayerVehicle = Instantiate(Players[CarNumber - 1], transform.position, transform.rotation) as GameObject;
+        PlayerVehicle = Instantiate(Players[CarNumber - 1], transform.position, transform.rotation);
         transform.parent = PlayerVehicle.transform;
         PlayerPrefs.SetString("carName", PlayerVehicle.name);
         GameStart = true;
@@ -306,8 +306,7 @@ public class GamePlay : MonoBehaviour
             }
             else
             {
-                GameObject go = Enemy_[0];
-                GameObject lastPlatform = Instantiate(go, _EnemyPosition.transform.GetChild(trollyData.levelPath[trollyData.levelToLoad[currentlevel - 1] - 1][i]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[trollyData.levelToLoad[currentlevel - 1] - 1][i]).transform.rotation) as GameObject;
+                GameObject lastPlatform = Instantiate(Enemy_[0], _EnemyPosition.transform.GetChild(trollyData.levelPath[trollyData.levelToLoad[currentlevel - 1] - 1][i]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[trollyData.levelToLoad[currentlevel - 1] - 1][i]).transform.rotation);
                 lastPlatform.transform.parent = EnemyContainer.transform;
                 lastPlatform.SetActive(false);
                 lastPlatform.GetComponent<EnemyHealth>().health = trollyData.enemyHealth[trollyData.levelToLoad[currentlevel - 1] - 1][i];
