@@ -51,7 +51,7 @@ public class AILook : MonoBehaviour {
 					GameObject[] ts = GameObject.FindGameObjectsWithTag(TargetTag[i]);
 					// This resets for each tag, so the nearest object of a later tag replaces an
 					// earlier tag's pick.
-					float best_target = 2147483647;
+					float best_target = int.MaxValue;
 					
 					for (int j = 0; j < ts.Length; j++) {
 						float dist = Vector3.Distance (ts [j].transform.position, transform.position);

@@ -137,8 +137,8 @@ public class MainMenuBttn_Click : MonoBehaviour
 		levelselection.ResetGame ();
 		Debug.Log (PlayerPrefs.GetInt ("UINumber"));
 
-		PlayerPrefs.SetFloat("Sfx",MainMenuBttn_Click.DefaultVolumeLevel);
-		PlayerPrefs.SetFloat("VolumeLevel",MainMenuBttn_Click.DefaultVolumeLevel);
+		PlayerPrefs.SetFloat("Sfx",DefaultVolumeLevel);
+		PlayerPrefs.SetFloat("VolumeLevel",DefaultVolumeLevel);
 
         Setting _setting = (Setting)FindObjectOfType(typeof(Setting));
         _setting.Start();
