@@ -47,7 +47,7 @@ public class CarSelection : MonoBehaviour
     void Start()
     {
         totalCoins = PlayerPrefs.GetInt("Coin");
-        saveGameData();
+        loadGameData();
         TotalCoin.text = totalCoins.ToString();
         carButton1 = GameObject.Find("Prev").GetComponent<Button>();
         carButton2 = GameObject.Find("Next").GetComponent<Button>();
@@ -67,7 +67,7 @@ public class CarSelection : MonoBehaviour
         changeStat();
     }
 
-    void saveGameData()
+    void loadGameData()
     {
         int car1 = PlayerPrefs.GetInt("car1");	// use your own variable/value
         int car2 = PlayerPrefs.GetInt("car2");	// use your own variable/value
@@ -204,7 +204,7 @@ public class CarSelection : MonoBehaviour
         storePanel.SetActive(false);
 
 
-        saveGameData();
+        loadGameData();
         if (iconOnOff[carNumber] == 1)
         {
             lockIcon[0].enabled = false;

@@ -21,7 +21,7 @@ public class LevelSelection : MonoBehaviour {
     // Use this for initialization
     void Start () {
         LevelNumber = 0;
-        player_name = PlayerPrefs.GetInt("car");
+        carNumber = PlayerPrefs.GetInt("car");
         int j = 0;
 
         // below code it for disble all level for car selection
@@ -31,21 +31,21 @@ public class LevelSelection : MonoBehaviour {
             btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = false;
         }
        
-        if (player_name == 1)  // Car 1
+        if (carNumber == 1)  // Car 1
         {
             for (int i = 0; i <= PlayerPrefs.GetInt("Car1Level"); i++)
             {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
             }
         }
-        else if (player_name == 2)    // Car 2
+        else if (carNumber == 2)    // Car 2
         {
             for (int i = 0; i <= PlayerPrefs.GetInt("Car2Level"); i++)
             {
                 btnContainer.gameObject.transform.GetChild(i).GetComponent<Button>().interactable = true;
             }
         }
-        else if (player_name == 3)     // Car 3
+        else if (carNumber == 3)     // Car 3
         {
             for (int i = 0; i <= PlayerPrefs.GetInt("Car3Level"); i++)
             {
@@ -93,7 +93,7 @@ public class LevelSelection : MonoBehaviour {
         }
     }
 
-    int player_name;
+    int carNumber;
 
 
 	void Update () {
