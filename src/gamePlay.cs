@@ -60,7 +60,7 @@ public class GamePlay : MonoBehaviour
     AD Ad;
     #endregion
 
-    #region UnitiEvents
+    #region UnityEvents
     void Start()
     {
         Ad = (AD)GetComponent(typeof(AD));
@@ -69,7 +69,7 @@ public class GamePlay : MonoBehaviour
         sceneLoaded = false;
         levelDone = 0;
 
-        StartCoroutine(Initializ());
+        StartCoroutine(Initialize());
         Screen.sleepTimeout = -1;
         soundhandler = transform.GetComponent<soundControll>();
         soundhandler.sound_();
@@ -122,7 +122,7 @@ public class GamePlay : MonoBehaviour
 
 
     }
-    IEnumerator Initializ()
+    IEnumerator Initialize()
     {
         trollyData = GetComponent<TrollyManagement>();
         loadCar();
@@ -133,12 +133,12 @@ public class GamePlay : MonoBehaviour
         arrowDistance(0);
         yield return new WaitForSeconds(.1f);
         weaponController = PlayerVehicle.GetComponent<WeaponController>();
-        MonoBehaviour carControll = PlayerVehicle.GetComponent("CarController") as MonoBehaviour;
-        MonoBehaviour player_controller = PlayerVehicle.GetComponent("CarAudio") as MonoBehaviour;
-        MonoBehaviour player_controller1 = PlayerVehicle.GetComponent("CarUserControl") as MonoBehaviour;
-        carControll.enabled = true;
-        player_controller.enabled = true;
-        player_controller1.enabled = true;
+        MonoBehaviour carController = PlayerVehicle.GetComponent("CarController") as MonoBehaviour;
+        MonoBehaviour carAudio = PlayerVehicle.GetComponent("CarAudio") as MonoBehaviour;
+        MonoBehaviour carUserControl = PlayerVehicle.GetComponent("CarUserControl") as MonoBehaviour;
+        carController.enabled = true;
+        carAudio.enabled = true;
+        carUserControl.enabled = true;
         AudioListener.volume = PlayerPrefs.GetFloat("VolumeLevel");
         transform.GetComponent<AudioSource>().enabled = true;
         yield return new WaitForSeconds(1f);
