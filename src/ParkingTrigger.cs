@@ -45,12 +45,12 @@ public class ParkingTrigger : MonoBehaviour {
 
 				// The ray follows the car's forward axis for up to 20 units. It must hit
 				// "ParkedoutTopTrigger", so the car's facing matters.
-				Vector3 downDir = PlayerCar.transform.TransformDirection (Vector3.forward);
+				Vector3 forwardDir = PlayerCar.transform.TransformDirection (Vector3.forward);
 				RaycastHit hitinfo;
 
-				Debug.Log (Physics.Raycast (PlayerCar.transform.position,downDir, out hitinfo,20f));
+				Debug.Log (Physics.Raycast (PlayerCar.transform.position,forwardDir, out hitinfo,20f));
 
-				if (Physics.Raycast (PlayerCar.transform.position,downDir, out hitinfo,20f)) {
+				if (Physics.Raycast (PlayerCar.transform.position,forwardDir, out hitinfo,20f)) {
 					Debug.Log (hitinfo.collider.gameObject.name);
 					if (hitinfo.collider.gameObject.name == "ParkedoutTopTrigger") {
 
@@ -70,17 +70,17 @@ public class ParkingTrigger : MonoBehaviour {
 		}
 	}
 
-	public void OnTriggerEnter(Collider ParkingArea)
+	public void OnTriggerEnter(Collider other)
 	{
-		if (ParkingArea.gameObject.tag == "Player") {
+		if (other.gameObject.tag == "Player") {
 			
 			IsinnerCollider = true;
 		}
 	}
 
-	public void OnTriggerExit(Collider ParkingArea)
+	public void OnTriggerExit(Collider other)
 	{
-		if (ParkingArea.gameObject.tag == "Player") {
+		if (other.gameObject.tag == "Player") {
 
 			IsinnerCollider = false;
 

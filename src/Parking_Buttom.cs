@@ -7,17 +7,17 @@ using UnityEngine;
 public class Parking_Buttom : MonoBehaviour {
 
 		/*--------------------perfect Zone Code-----------*/
-		public  void OnTriggerEnter(Collider ParkingArea)
+		public  void OnTriggerEnter(Collider other)
 		{
-			if (ParkingArea.gameObject.tag == "Player") {
+			if (other.gameObject.tag == "Player") {
 
             ParkingTrigger.Isouter_ButtomCollider = true;
 			}
 		}
 
-		public  void OnTriggerExit(Collider ParkingArea)
+		public  void OnTriggerExit(Collider other)
 		{
-			if (ParkingArea.gameObject.tag == "Player") {
+			if (other.gameObject.tag == "Player") {
 
             ParkingTrigger.Isouter_ButtomCollider = false;
 			}
