@@ -88,13 +88,13 @@ public class Store : MonoBehaviour {
 		currentShope = 1;
 	}
 
-	public void Mall (BaseEventData bad) {
+	public void Mall (BaseEventData eventData) {
 
-		if (bad.selectedObject == null) {
+		if (eventData.selectedObject == null) {
 			return;
 		}
 
-		string s = bad.selectedObject.name;
+		string s = eventData.selectedObject.name;
 
 		string[] words = s.Split ('_');
 

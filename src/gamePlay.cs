@@ -709,11 +709,11 @@ public IEnumerator collisioneffect(float _life)
         Ad.ShowInterstitial();
     }
 
-    public void fireInTheHole(BaseEventData bed)
+    public void fireInTheHole(BaseEventData eventData)
     {
         Attack = true;
     }
-    public void releaseGun(BaseEventData bed)
+    public void releaseGun(BaseEventData eventData)
     {
         Attack = false;
     }
