@@ -111,7 +111,7 @@ public class Store : MonoBehaviour {
 			for (int i = 1; i <= shopButton.Length; i++) {
 
 				if (i == currentShope) {
-					shopButton [i - 1].GetComponent<Image> ().color = new Color (1f, 1f, 1f, 1f);
+					shopButton [i - 1].GetComponent<Image> ().color = Color.white;
 				} else {
 
 					shopButton [i - 1].GetComponent<Image> ().color = new Color (1f, 1f, 1f, 0.5f);

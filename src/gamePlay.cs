@@ -70,7 +70,7 @@ public class GamePlay : MonoBehaviour
         levelDone = 0;
 
         StartCoroutine(Initialize());
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         soundhandler = transform.GetComponent<soundControll>();
         soundhandler.sound_();
         waitTime = Time.time;
@@ -257,7 +257,7 @@ public class GamePlay : MonoBehaviour
             PlayerVehicle.transform.eulerAngles = newRotaion;
             PlayerVehicle.transform.position = newPostion;
         }
-        PlayerVehicle.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
+        PlayerVehicle.GetComponent<Rigidbody>().velocity = Vector3.zero;
     }
     public void loadCar()
     {
