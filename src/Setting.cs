@@ -17,7 +17,7 @@ public class Setting : MonoBehaviour
 	}
 	
     /// <summary>
-		/// Sfxs the handler.
+		/// Sets the volume from the sfx slider and saves it as Sfx.
 		/// </summary>
 	public void sfxHandler(){		
 		AudioListener.volume = sfx.value;
