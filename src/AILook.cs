@@ -51,13 +51,13 @@ public class AILook : MonoBehaviour {
 					GameObject[] ts = GameObject.FindGameObjectsWithTag(TargetTag[i]);
 					// This resets for each tag, so the nearest object of a later tag replaces an
 					// earlier tag's pick.
-					float best_target = int.MaxValue;
+					float bestDistance = int.MaxValue;
 					
 					for (int j = 0; j < ts.Length; j++) {
 						float dist = Vector3.Distance (ts [j].transform.position, transform.position);
 						
-						if (best_target > dist) {
-							best_target = dist;
+						if (bestDistance > dist) {
+							bestDistance = dist;
 							target = ts [j];
 							
 							// A new random weapon is chosen each time a closer target is found.

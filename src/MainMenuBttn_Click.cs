@@ -140,8 +140,8 @@ public class MainMenuBttn_Click : MonoBehaviour
 		PlayerPrefs.SetFloat("Sfx",DefaultVolumeLevel);
 		PlayerPrefs.SetFloat("VolumeLevel",DefaultVolumeLevel);
 
-        Setting _setting = (Setting)FindObjectOfType(typeof(Setting));
-        _setting.Start();
+        Setting setting = (Setting)FindObjectOfType(typeof(Setting));
+        setting.Start();
 
 	}
     

@@ -14,7 +14,7 @@ public class timer : MonoBehaviour {
 	public static float timeLeft;
 	public static float currentLevel;
 
-	GamePlay timeupfunction;
+	GamePlay gamePlay;
 	// Use this for initialization
 
 	Text Timer;
@@ -23,7 +23,7 @@ public class timer : MonoBehaviour {
 		min = 0;
 		hou = 0;
 		startime = true;
-		timeupfunction = (GamePlay)FindObjectOfType (typeof(GamePlay));
+		gamePlay = (GamePlay)FindObjectOfType (typeof(GamePlay));
 		Timer = this.gameObject.GetComponent<Text> ();
 
 	}
@@ -31,7 +31,7 @@ public class timer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (GamePlay.GameStart) {
-			if (timeupfunction.timeType == GamePlay.TimeType.timeIncrease) {
+			if (gamePlay.timeType == GamePlay.TimeType.timeIncrease) {
                 timeLeft += Time.deltaTime;
 			} else {
                 timeLeft -= Time.deltaTime;
@@ -40,7 +40,7 @@ public class timer : MonoBehaviour {
 			// timeLeft is static and shared. getMoreTimePanel runs every frame while it stays at
 			// or below zero.
 			if (timeLeft <= 0) {
-				timeupfunction.getMoreTimePanel ();
+				gamePlay.getMoreTimePanel ();
 			}
 
 		}
