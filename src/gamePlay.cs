@@ -349,7 +349,7 @@ public class GamePlay : MonoBehaviour
         2f;
         if (timeType == TimeType.timeDecrease)
         {
-            timer.timeLeft = (int)_timer;
+            timer.timeLeft = _timer;
         }
         else
         {
